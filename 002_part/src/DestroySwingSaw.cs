@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class DestroySwingSaw : MonoBehaviour {
+	
+	//Variables declaration
+	private GameObject thisGameObject;
+	private float outOfSight = -12.0f;
+	
+	void Awake() {
+		//Get this Instantiated Object Game Object
+		thisGameObject = gameObject; 
+	}
+	
+	void Update () {
+		if (thisGameObject.transform.position.x <= outOfSight)
+		{
+			//If the game object gone out of the scene, destroy it
+			Destroy(thisGameObject.transform.parent.gameObject);
+			
+		}
+		
+	}
+}
