@@ -61,7 +61,7 @@ namespace UnityEngine
 		}
 
 		public bool activeSelf { get; internal set; }
-		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		internal bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public Transform transform { get { return (Transform)components[0]; } }
 		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
 
@@ -320,7 +320,7 @@ namespace UnityEngine
 
 		public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
 
-		public static Quaternion AngleAxis(float angle, Vector3 axis)
+		internal static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
 			double half = angle * Math.PI / 360;
 			float s = (float)Math.Sin(half);
