@@ -227,6 +227,12 @@ public class JobTests
 		Scenes.Tap(signIn);
 		Assert.True(Social.localUser.authenticated);
 		Assert.True(signIn.activeSelf && !signOut.activeSelf);
+		Load(1);
+		Find("googleServices").SetActive(false);
+		Engine.Frame();
+		Scenes.Tap(Find("signIn"));
+		Assert.NotNull(Find("signIn"));
+		Assert.Null(Find("signOut"));
 	}
 
 	[Fact]

@@ -11,16 +11,14 @@ public class GS_SignIn : MonoBehaviour {
 		if(pressed)
 		{
 			Social.localUser.Authenticate ((bool success) => {
-
+				// Swaps the buttons only once the sign-in succeeded.
+				if(success && signInButton)
+					if(signInButton.activeSelf)
+					{
+						signInButton.SetActive(false);
+						signoutButton.SetActive(true);
+					}
 			});
-
-			// Swaps the buttons right away, without waiting for the Authenticate result.
-			if(signInButton)
-				if(signInButton.activeSelf)
-				{
-					signInButton.SetActive(false);
-					signoutButton.SetActive(true);
-				}
 		}
 	}
 
