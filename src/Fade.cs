@@ -17,8 +17,8 @@ sceneStarting = true;
 }
 
 public virtual void Awake() {
-gui_Texture = ((GUITexture)GameObject.Find("fadeScene").GetComponent(typeof(GUITexture)));
-gui_Texture.pixelInset= new Rect(0,0,(float)Screen.width,(float)Screen.height);
+gui_Texture = GameObject.Find("fadeScene").GetComponent<GUITexture>();
+gui_Texture.pixelInset= new Rect(0,0,Screen.width,Screen.height);
 }
 
 public virtual void Update() {
@@ -40,12 +40,12 @@ FadeToClear();
 // clear.
 if (gui_Texture.color.a > 0.02f) return;
 gui_Texture.color = Color.clear;
-(gui_Texture as Behaviour).enabled = false;
+gui_Texture.enabled = false;
 sceneStarting = false;
 }
 
 public virtual void EndScene() {
-(gui_Texture as Behaviour).enabled = true;
+gui_Texture.enabled = true;
 FadeToBlack();
 // Must be called every frame until alpha reaches 0.95, since each call advances the fade only one
 // step.

@@ -26,27 +26,14 @@ multiplyFactorX = (Screen.width/baseResolutionX);
 multiplyFactorY = (Screen.height/baseResolutionY);
 // Dividing the sum by 2.5 rather than 2 shrinks the result: at 1024x768 both factors are 0.5,
 // giving 0.4.
-multiplyFactor = ((float)(multiplyFactorX + multiplyFactorY) / 2.5f);
-float temp2= GetComponent<GUITexture>().pixelInset.x * multiplyFactor;
-// Rect is a struct, so each field is edited on a copy and the whole inset written back.
-Rect temp3 = GetComponent<GUITexture>().pixelInset;
-temp3.x = temp2;
-GetComponent<GUITexture>().pixelInset = temp3;
-
-temp2= GetComponent<GUITexture>().pixelInset.width * multiplyFactor;
-temp3 = GetComponent<GUITexture>().pixelInset;
-temp3.width = temp2;
-GetComponent<GUITexture>().pixelInset = temp3;
-
-temp2= GetComponent<GUITexture>().pixelInset.y * multiplyFactor;
-temp3 = GetComponent<GUITexture>().pixelInset;
-temp3.y = temp2;
-GetComponent<GUITexture>().pixelInset = temp3;
-
-temp2= GetComponent<GUITexture>().pixelInset.height * multiplyFactor;
-temp3 = GetComponent<GUITexture>().pixelInset;
-temp3.height = temp2;
-GetComponent<GUITexture>().pixelInset = temp3;
+multiplyFactor = (multiplyFactorX + multiplyFactorY) / 2.5f;
+// Rect is a struct, so the fields are edited on a copy and the whole inset written back.
+Rect inset = GetComponent<GUITexture>().pixelInset;
+inset.x *= multiplyFactor;
+inset.width *= multiplyFactor;
+inset.y *= multiplyFactor;
+inset.height *= multiplyFactor;
+GetComponent<GUITexture>().pixelInset = inset;
 }
 
 }

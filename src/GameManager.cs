@@ -94,7 +94,7 @@ public class GameManager : MonoBehaviour {
 		//Set the best score at start.
 		bestScore = PlayerPrefs.GetInt("Player Score");
 		//Create the object which is ScoreFromLB to access the script callbacks
-		GameObject gLB = (GameObject)Instantiate(getScoreFromLB, getScoreFromLB.transform.position, getScoreFromLB.transform.rotation);
+		Instantiate(getScoreFromLB, getScoreFromLB.transform.position, getScoreFromLB.transform.rotation);
 		//If the score from LB is hihger than the local score,
 		//best score will be equal to the score from leaderboards
 		if(bestScoreFromLB >= bestScore)
@@ -140,7 +140,7 @@ public class GameManager : MonoBehaviour {
 			if(reportedScore == true){
 
 				//Create the object which is theLeaderboard to access the script callbacks
-				GameObject gLB = (GameObject)Instantiate(theLeaderboard, theLeaderboard.transform.position, theLeaderboard.transform.rotation);
+				Instantiate(theLeaderboard, theLeaderboard.transform.position, theLeaderboard.transform.rotation);
 				
 				reportedScore = false;
 			}

@@ -28,18 +28,17 @@ thisGameObj = gameObject;
 }
 
 public virtual void Start() {
-startingYpos = ((thisGameObj.rigidbody2D) as Rigidbody2D).transform.position.y;
+startingYpos = thisGameObj.rigidbody2D.transform.position.y;
 }
 
 public virtual void FixedUpdate() {
-rigidbody2D.AddTorque((rotation * rotateForce));
+rigidbody2D.AddTorque(rotation * rotateForce);
 rigidbody2D.angularDrag = rotateDrag;
 thisGameObj.rigidbody2D.AddForce(new Vector2(-translateSpeed, 0));
 // Writing transform directly overrides any vertical physics movement each step.
-float temp1= Mathf.Clamp(thisGameObj.transform.position.y, (startingYpos - 0.1f), (startingYpos + 0.1f));
-Vector3 temp2 = ((thisGameObj.rigidbody2D) as Rigidbody2D).transform.position;
-temp2.y = temp1;
-((thisGameObj.rigidbody2D) as Rigidbody2D).transform.position = temp2;
+Vector3 position = thisGameObj.rigidbody2D.transform.position;
+position.y = Mathf.Clamp(thisGameObj.transform.position.y, startingYpos - 0.1f, startingYpos + 0.1f);
+thisGameObj.rigidbody2D.transform.position = position;
 }
 
 }

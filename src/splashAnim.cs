@@ -44,7 +44,7 @@ fader = 0;
 }
 
 public virtual void OnGUI() {
-if ((splash!=null)){
+if (splash!=null){
 GUI.color = new Color(1, 1, 1, fader);
 // Drawn at a fixed 700x263 size, not scaled to the screen.
 GUI.DrawTexture(new Rect(Screen.width/8, Screen.height/4, 700, 263), splash);
