@@ -4,7 +4,6 @@ using UnityEngine;
 /// Fades a full-screen overlay from black to clear on scene start; EndScene fades back to black and
 /// loads scene 0.
 /// </summary>
-[System.Serializable]
 public class Fade : MonoBehaviour
 {
 private GUITexture gui_Texture;

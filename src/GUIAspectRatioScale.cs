@@ -3,7 +3,6 @@ using UnityEngine;
 /// <summary>
 /// Scales the overlay's inset against a 2048x1536 base, averaging both axis ratios.
 /// </summary>
-[System.Serializable]
 public class GUIAspectRatioScale : MonoBehaviour
 {
 private float screenResolutionX;

@@ -4,14 +4,10 @@ using UnityEngine;
 /// The first instance survives scene loads; later copies destroy themselves so only one music
 /// player exists.
 /// </summary>
-[System.Serializable]
 public class MusicSingleton : MonoBehaviour
 {
-[System.NonSerialized]
 public static MusicSingleton instance;
 public AudioClip musicMainMenu;
-
-public MusicSingleton () {}
 
 public virtual void Awake() {
 if (instance != null && instance!=this)

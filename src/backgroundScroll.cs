@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class backgroundScroll : MonoBehaviour
 {
 public float scrollSpeed;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class goToMain : MonoBehaviour
 {
 public GameObject visibleLogo;

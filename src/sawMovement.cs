@@ -3,7 +3,6 @@ using UnityEngine;
 /// <summary>
 /// Spins the saw, pushes it left, and pins its height near the starting position.
 /// </summary>
-[System.Serializable]
 public class sawMovement : MonoBehaviour
 {
 public float power;

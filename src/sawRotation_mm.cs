@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[System.Serializable]
 public class sawRotation_mm : MonoBehaviour
 {
 public float speed;

@@ -3,7 +3,6 @@ using UnityEngine;
 /// <summary>
 /// Same motion as sawMovement: spin, push left, and hold height within 0.1 of start.
 /// </summary>
-[System.Serializable]
 public class saw_rotation : MonoBehaviour
 {
 public float power;

@@ -1,15 +1,12 @@
 using UnityEngine;
 using System.Collections;
 
-[System.Serializable]
 public class splashAnim : MonoBehaviour
 {
 public Texture2D tex;
 public float faderSpeed;
 private float fader;
 private Texture2D splash;
-
-public splashAnim () {}
 
 public virtual IEnumerator Start() {
 yield return StartCoroutine(FadeSplash(tex));
