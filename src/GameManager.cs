@@ -132,7 +132,7 @@ public class GameManager : MonoBehaviour {
 				// Stopping the music makes this check false afterwards, so the delayed game-over
 				// audio starts only once.
 				gameplay_music.Stop();
-				StartCoroutine(aDelay());
+				StartCoroutine(DelayGameOverAudio());
 			}
 
 			// Set only by GameOver and cleared here, so one leaderboard object is created per game
@@ -246,7 +246,7 @@ public class GameManager : MonoBehaviour {
 
 }
 	//The Corutine Delay for Gameover Sound
-	IEnumerator aDelay()
+	IEnumerator DelayGameOverAudio()
 	{
 		// Game-over music begins 0.6 s after the gameplay music stops.
 		yield return new WaitForSeconds(.6f);
