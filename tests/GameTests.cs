@@ -7,7 +7,7 @@ using Xunit;
 // The engine's state is static: tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
 	// Builds a scene as the start does; its scripts' Start comes with the next frame.
 	static void Load(int level)
